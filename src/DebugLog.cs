@@ -239,6 +239,7 @@ namespace MSC
                 try
                 {
                     stream2.Write(data_to_tx, 0, data_to_tx.Length);
+                    TB_1.Text = "";
                     LB_STATUS.Text = "";
                     for (int i = 0; i < TB_1.Text.Length;)
                     {

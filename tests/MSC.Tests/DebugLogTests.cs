@@ -1,0 +1,67 @@
+using System.IO;
+using System.Windows.Forms;
+using Xunit;
+
+namespace MSC.Tests
+{
+    public class DebugLogTests : ProgramTest
+    {
+        private const string Analysis = "--- analisi dati prefissati ---";
+
+        [Fact]
+        public void OpensWithTheStationsLogAndLeggiReadsItAfreshEachTime()
+        {
+            using (StationProcess station = new StationProcess(new string[0], new string[0]))
+            {
+                DebugLog debug = Open<DebugLog>("Debug Log");
+                TextBox text = Find<TextBox>(debug, "TB_1");
+                Assert.Empty(Answer(() => Wait(() => text.Text.Contains(Analysis))));
+                Assert.StartsWith(station.LogLine + Analysis, text.Text);
+                for (int read = 2; read <= 3; read++)
+                {
+                    Assert.Empty(Answer(() => Click(debug, "BT_READ")));
+                    Assert.EndsWith(" get_log", station.LogLine);
+                    Assert.Equal(read, station.LogLine.Split(' ').Length / 3);
+                    Assert.StartsWith(station.LogLine + Analysis, text.Text);
+                }
+            }
+        }
+
+        [Fact]
+        public void WithoutStationOneErroreBoxAndNoLoop()
+        {
+            DebugLog debug = Open<DebugLog>("Debug Log");
+            var boxes = Answer(() => Wait(() => false, 2000));
+            Assert.Single(boxes);
+            Assert.StartsWith("Errore ", boxes[0]);
+        }
+
+        [Fact]
+        public void CancellaEmptiesTheStationsLogAndReadsItAgain()
+        {
+            using (StationProcess station = new StationProcess(new string[0], new string[0]))
+            {
+                DebugLog debug = Open<DebugLog>("Debug Log");
+                TextBox text = Find<TextBox>(debug, "TB_1");
+                Answer(() => Wait(() => text.Text.Contains(Analysis)));
+                Assert.Equal(new[] { "file cancellato" }, Answer(() => Click(debug, "BT_CLEAR")));
+                Assert.Single(File.ReadAllLines(Path.Combine(station.Folder, "Log.txt")));
+                Assert.StartsWith(station.LogLine + Analysis, text.Text);
+            }
+        }
+
+        [Fact]
+        public void EsportaWritesTheTextShown()
+        {
+            using (new StationProcess(new string[0], new string[0]))
+            {
+                DebugLog debug = Open<DebugLog>("Debug Log");
+                TextBox text = Find<TextBox>(debug, "TB_1");
+                Answer(() => Wait(() => text.Text.Contains(Analysis)));
+                string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+                Assert.Equal(new[] { "Esportazione completata" }, Answer(() => Click(debug, "BT_EXPORT"), file));
+                Assert.Equal(text.Text, File.ReadAllText(file));
+            }
+        }
+    }
+}
