@@ -30,7 +30,7 @@ namespace MSC.Tests
         [Fact]
         public void WithoutStationOneErroreBoxAndNoLoop()
         {
-            DebugLog debug = Open<DebugLog>("Debug Log");
+            Open<DebugLog>("Debug Log");
             var boxes = Answer(() => Wait(() => false, 2000));
             Assert.Single(boxes);
             Assert.StartsWith("Errore ", boxes[0]);
@@ -58,7 +58,7 @@ namespace MSC.Tests
                 DebugLog debug = Open<DebugLog>("Debug Log");
                 TextBox text = Find<TextBox>(debug, "TB_1");
                 Answer(() => Wait(() => text.Text.Contains(Analysis)));
-                string file = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
+                string file = TempFile();
                 Assert.Equal(new[] { "Esportazione completata" }, Answer(() => Click(debug, "BT_EXPORT"), file));
                 Assert.Equal(text.Text, File.ReadAllText(file));
             }
