@@ -304,7 +304,6 @@ namespace MSC
                 LB_STATUS.Update();
                 while (true)
                 {
-                    data_str = "";
                     int n = 0,ciclo=0;
                     byte []d=new byte[1];
                     while (true)
@@ -318,7 +317,10 @@ namespace MSC
                         }
                         else if (n == 0)
                         {
-                            MessageBox.Show("no break");
+                            if (data_str != "")
+                            {
+                                MessageBox.Show("no break");
+                            }
                             break;
                         }
                         if (ciclo == 10)
@@ -332,6 +334,11 @@ namespace MSC
 
                     LB_STATUS.Text = "";
                     LB_STATUS.Update();
+                    if (n == 0)
+                    {
+                        TB_1.Text += data_str;
+                        break;
+                    }
                     if (d[0] != 0x0d && d[0] != 0x0a)
                     {
                         if (d[0] < 32 || d[0] >= 128)
@@ -346,7 +353,7 @@ namespace MSC
                             data_str += day;
                         }
                     }
-                    else
+                    else if (data_str != "")
                     {
                         data_str += '<';
                         if (data_str[0] != '$')
@@ -355,49 +362,49 @@ namespace MSC
                         }
                         else
                         {
-                            if (data_str.Length != 41)
+                            if (data_str.Length != 42)
                             {
                                 count_dati_incompleti = count_dati_incompleti + 1;
                             }
                             else
                             {
                                 n_dati = n_dati + 1;
-                            }
-                            int check = 0;
-                            for (int i = 0; i <= 37; i++)
-                            {
-                                if (data_str[i + 1] == '*')
+                                int check = 0;
+                                for (int i = 0; i <= 37; i++)
                                 {
-                                    for (int d1 = 0; d1 < 2; d1++)
+                                    if (data_str[i + 1] == '*')
                                     {
-                                        i++;
-                                        try
+                                        for (int d1 = 0; d1 < 2; d1++)
                                         {
-                                            check += int.Parse(data_str.Substring(i + 1, 1), System.Globalization.NumberStyles.HexNumber);
+                                            i++;
+                                            try
+                                            {
+                                                check += int.Parse(data_str.Substring(i + 1, 1), System.Globalization.NumberStyles.HexNumber);
+                                            }
+                                            catch
+                                            {
+                                                count_dati_ck_error = count_dati_ck_error + 1;
+                                                count_dati_incompleti = count_dati_incompleti - 1;
+                                                break;
+                                            }
                                         }
-                                        catch
-                                        {
-                                            count_dati_ck_error = count_dati_ck_error + 1;
-                                            count_dati_incompleti = count_dati_incompleti - 1;
-                                            break;
-                                        }
+                                        break;
                                     }
-                                    break;
+                                    else
+                                    {
+                                        check = (check + Convert.ToInt32(data_str[i + 1])) % 256;
+                                    }
                                 }
-                                else
+                                if (check != Convert.ToInt16(data_str.Substring(39, 2), 16))
                                 {
-                                    check = (check + Convert.ToInt32(data_str[i + 1])) % 256;
+                                    count_dati_ck_error = count_dati_ck_error + 1;
+                                    n_dati = n_dati - 1;
                                 }
-                            }
-                            if (check != Convert.ToInt16(data_str.Substring(39, 2), 16))
-                            {
-                                count_dati_ck_error = count_dati_ck_error + 1;
-                                n_dati = n_dati - 1;
                             }
                          }
-                        break;
+                        TB_1.Text += data_str;
+                        data_str = "";
                     }
-                    TB_1.Text += data_str;
                     TB_1.Update();
                     TB_1.SelectionStart = TB_1.Text.Length;
                     TB_1.ScrollToCaret(); //scroll

@@ -63,12 +63,12 @@ namespace MSC {
             decimal num2;
             int num3;
             int num4 = Convert.ToInt16(this.TB_VAL_PP.Value);
-            Module1.max_page = (sbyte) (Module1.records_received / num4);
+            Module1.max_page = (int) (Module1.records_received / num4);
             int num7 = Convert.ToInt16(this.TB_VAL_PP.Value);
             if ((Module1.records_received % num7) != 0) {
-                Module1.max_page = (sbyte) (Module1.max_page + 1);
+                Module1.max_page = (int) (Module1.max_page + 1);
             }
-            Module1.max_page = Module1.records_received != 0 ? Module1.max_page : ((sbyte) 1);
+            Module1.max_page = Module1.records_received != 0 ? Module1.max_page : ((int) 1);
             this.LB_PAGE.Text = Convert.ToString(Module1.page) + '/' + Convert.ToString(Module1.max_page);
             if (Module1.page < Module1.max_page) {
                 num3 = Convert.ToInt16(this.TB_VAL_PP.Value);
@@ -83,7 +83,7 @@ namespace MSC {
 
         private void BT_NEXT_Click(object sender, EventArgs e) {
             if (Module1.records_received > 0) {
-                Module1.page = (sbyte) (Module1.page + 1);
+                Module1.page = (int) (Module1.page + 1);
                 if (Module1.page > Module1.max_page) {
                     Module1.page = Module1.max_page;
                 }
@@ -103,7 +103,7 @@ namespace MSC {
 
         private void BT_PREV_Click(object sender, EventArgs e) {
             if (Module1.records_received > 0) {
-                Module1.page = (sbyte) (Module1.page - 1);
+                Module1.page = (int) (Module1.page - 1);
                 if (Module1.page <= 0) {
                     Module1.page = 1;
                 }
@@ -607,7 +607,7 @@ namespace MSC {
 
         private void TB_PAGE_ValueChanged(object sender, EventArgs e) {
             if (Module1.records_received > 0) {
-                Module1.page = (sbyte) Convert.ToInt32(this.TB_PAGE.Value);
+                Module1.page = (int) Convert.ToInt32(this.TB_PAGE.Value);
                 this.LB_PAGE.Text = Convert.ToString(Module1.page) + '/' + Convert.ToString(Module1.max_page);
                 if (Module1.page < Module1.max_page) {
                     int num = Convert.ToInt16(this.TB_VAL_PP.Value);
@@ -623,7 +623,7 @@ namespace MSC {
         private void TB_VAL_PP_ValueChanged(object sender, EventArgs e) {
             if (Module1.records_received > 0) {
                 this.Calc_max_page();
-                Module1.page = (sbyte) ((Module1.page <= Module1.max_page) ? ((short) Module1.page) : ((short) Module1.max_page));
+                Module1.page = (int) ((Module1.page <= Module1.max_page) ? ((short) Module1.page) : ((short) Module1.max_page));
                 this.LB_PAGE.Text = Convert.ToString(Module1.page) + '/' + Convert.ToString(Module1.max_page);
                 if (Module1.page < Module1.max_page) {
                     int num = Convert.ToInt16(this.TB_VAL_PP.Value);

@@ -18,8 +18,8 @@ namespace MSC
         // the data log last received: one record a line, its fields split at ';'
         public static List<string[]> records = new List<string[]>();
         public static int records_received;
-        public static sbyte page;
-        public static sbyte max_page;
+        public static int page;
+        public static int max_page;
 
         // the connection opened by Open_connection, used by Log.Get_log_data
         public static TcpClient tcpclnt;

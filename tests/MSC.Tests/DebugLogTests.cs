@@ -16,14 +16,30 @@ namespace MSC.Tests
                 DebugLog debug = Open<DebugLog>("Debug Log");
                 TextBox text = Find<TextBox>(debug, "TB_1");
                 Assert.Empty(Answer(() => Wait(() => text.Text.Contains(Analysis))));
-                Assert.StartsWith(station.LogLine + Analysis, text.Text);
+                Assert.StartsWith(station.LogLine + "<" + Analysis, text.Text);
                 for (int read = 2; read <= 3; read++)
                 {
                     Assert.Empty(Answer(() => Click(debug, "BT_READ")));
                     Assert.EndsWith(" get_log", station.LogLine);
                     Assert.Equal(read, station.LogLine.Split(' ').Length / 3);
-                    Assert.StartsWith(station.LogLine + Analysis, text.Text);
+                    Assert.StartsWith(station.LogLine + "<" + Analysis, text.Text);
                 }
+            }
+        }
+
+        // the log's lines as a device writes them, the last one cut short
+        [Fact]
+        public void LeggiReadsEveryLineAndCountsTheRecords()
+        {
+            string record = "$" + new string('A', 38);
+            using (new Device("primo\r\n" + record + "A6\r\n" + record + "A7\r\n$corto\r\nultimo"))
+            {
+                DebugLog debug = Open<DebugLog>("Debug Log");
+                TextBox text = Find<TextBox>(debug, "TB_1");
+                Assert.Equal(new[] { "no break" }, Answer(() => Wait(() => text.Text.Contains(Analysis))));
+                Assert.Equal(new[] { "primo<" + record + "A6<" + record + "A7<$corto<ultimo" + Analysis,
+                    "count_riga_aperta: 1", "count_dati_incompleti: 1", "count_dati_cheksum_error: 1", "count_no_get_comand: 0",
+                    "count_status_repot: 0", "count_status_error: 0", "count_dati_prefissati: 1" }, text.Text.Replace("\r", "").Split('\n'));
             }
         }
 
@@ -46,7 +62,7 @@ namespace MSC.Tests
                 Answer(() => Wait(() => text.Text.Contains(Analysis)));
                 Assert.Equal(new[] { "file cancellato" }, Answer(() => Click(debug, "BT_CLEAR")));
                 Assert.Single(File.ReadAllLines(Path.Combine(station.Folder, "Log.txt")));
-                Assert.StartsWith(station.LogLine + Analysis, text.Text);
+                Assert.StartsWith(station.LogLine + "<" + Analysis, text.Text);
             }
         }
 

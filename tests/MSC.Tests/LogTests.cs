@@ -76,6 +76,21 @@ namespace MSC.Tests
         }
 
         [Fact]
+        public void MoreThan127PagesAreCountedAndShown()
+        {
+            string[] many = StationProcess.Records(1300, 10);
+            using (new StationProcess(many, new string[0]))
+            {
+                Find<NumericUpDown>(log, "TB_VAL_PP").Value = 10;
+                Click(log, "BT_STAZIONE");
+            }
+            AssertPage("1/130", "10/1300", many.Take(10));
+            Find<NumericUpDown>(log, "TB_PAGE").Value = 128;
+            Click(log, "BT_NEXT");
+            AssertPage("129/130", "1290/1300", many.Skip(1280).Take(10));
+        }
+
+        [Fact]
         public void CsvDatiVisualizzatiExportsThePageShown()
         {
             Download(10);

@@ -3,7 +3,11 @@ using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Xunit;
 
@@ -165,6 +169,35 @@ namespace MSC.Tests
                 process.Kill();
                 process.WaitForExit();
             }
+        }
+    }
+
+    // A device on 127.0.0.1:2055 that reads one command, answers it with a fixed text and closes
+    // the connection: for answers that the station stand-in does not give.
+    public sealed class Device : IDisposable
+    {
+        private readonly TcpListener listener = new TcpListener(IPAddress.Loopback, 2055);
+
+        public Device(string answer)
+        {
+            listener.Start();
+            Task.Run(() =>
+            {
+                using (TcpClient client = listener.AcceptTcpClient())
+                {
+                    NetworkStream stream = client.GetStream();
+                    while (stream.ReadByte() > ' ')
+                    {
+                    }
+                    byte[] bytes = Encoding.ASCII.GetBytes(answer);
+                    stream.Write(bytes, 0, bytes.Length);
+                }
+            });
+        }
+
+        public void Dispose()
+        {
+            listener.Stop();
         }
     }
 }
