@@ -60,7 +60,7 @@ namespace MSC.Tests
         [Fact]
         public void PagesMoveThroughTheRecords()
         {
-            Download(10);
+            Download(records);
             AssertPage("1/3", "10/25", records.Take(10));
             Click(log, "BT_NEXT");
             AssertPage("2/3", "20/25", records.Skip(10).Take(10));
@@ -79,11 +79,7 @@ namespace MSC.Tests
         public void MoreThan127PagesAreCountedAndShown()
         {
             string[] many = StationProcess.Records(1300, 10);
-            using (new StationProcess(many, new string[0]))
-            {
-                Find<NumericUpDown>(log, "TB_VAL_PP").Value = 10;
-                Click(log, "BT_STAZIONE");
-            }
+            Download(many);
             AssertPage("1/130", "10/1300", many.Take(10));
             Find<NumericUpDown>(log, "TB_PAGE").Value = 128;
             Click(log, "BT_NEXT");
@@ -93,7 +89,7 @@ namespace MSC.Tests
         [Fact]
         public void CsvDatiVisualizzatiExportsThePageShown()
         {
-            Download(10);
+            Download(records);
             Click(log, "BT_NEXT");
             Assert.Equal(records.Skip(10).Take(10), Export("cSVDatiVisualizzatiToolStripMenuItem"));
         }
@@ -101,7 +97,7 @@ namespace MSC.Tests
         [Fact]
         public void CsvDatiCompletiExportsEveryRecord()
         {
-            Download(10);
+            Download(records);
             Assert.Equal(records, Export("cSVDatiCompletiToolStripMenuItem"));
         }
 
@@ -112,11 +108,12 @@ namespace MSC.Tests
             Assert.True(log.IsDisposed);
         }
 
-        private void Download(int perPage)
+        // the station's records, 10 a page
+        private void Download(string[] station)
         {
-            using (new StationProcess(records, new string[0]))
+            using (new StationProcess(station, new string[0]))
             {
-                Find<NumericUpDown>(log, "TB_VAL_PP").Value = perPage;
+                Find<NumericUpDown>(log, "TB_VAL_PP").Value = 10;
                 Click(log, "BT_STAZIONE");
             }
         }
