@@ -60,38 +60,31 @@ namespace MSC {
         }
 
         private void Calc_max_page() {
-            decimal num2;
-            int num3;
-            int num4 = Convert.ToInt16(this.TB_VAL_PP.Value);
-            Module1.max_page = (int) (Module1.records_received / num4);
-            int num7 = Convert.ToInt16(this.TB_VAL_PP.Value);
-            if ((Module1.records_received % num7) != 0) {
-                Module1.max_page = (int) (Module1.max_page + 1);
+            Module1.max_page = Module1.records_received / Convert.ToInt16(this.TB_VAL_PP.Value);
+            if ((Module1.records_received % Convert.ToInt16(this.TB_VAL_PP.Value)) != 0) {
+                Module1.max_page = Module1.max_page + 1;
             }
-            Module1.max_page = Module1.records_received != 0 ? Module1.max_page : ((int) 1);
+            Module1.max_page = Module1.records_received != 0 ? Module1.max_page : 1;
             this.LB_PAGE.Text = Convert.ToString(Module1.page) + '/' + Convert.ToString(Module1.max_page);
             if (Module1.page < Module1.max_page) {
-                num3 = Convert.ToInt16(this.TB_VAL_PP.Value);
-                this.LB_RECORD.Text = Convert.ToString((int) (Module1.page * num3)) + '/' + Convert.ToString(Module1.records_received);
+                this.LB_RECORD.Text = Convert.ToString(Module1.page * Convert.ToInt16(this.TB_VAL_PP.Value)) + '/' + Convert.ToString(Module1.records_received);
             }
             else {
                 this.LB_RECORD.Text = Convert.ToString(Module1.records_received) + '/' + Convert.ToString(Module1.records_received);
             }
-            num2 = Module1.max_page;
-            this.TB_PAGE.Maximum = num2;
+            this.TB_PAGE.Maximum = Module1.max_page;
         }
 
         private void BT_NEXT_Click(object sender, EventArgs e) {
             if (Module1.records_received > 0) {
-                Module1.page = (int) (Module1.page + 1);
+                Module1.page = Module1.page + 1;
                 if (Module1.page > Module1.max_page) {
                     Module1.page = Module1.max_page;
                 }
                 else {
                     this.LB_PAGE.Text = Convert.ToString(Module1.page) + '/' + Convert.ToString(Module1.max_page);
                     if (Module1.page < Module1.max_page) {
-                        int num3 = Convert.ToInt16(this.TB_VAL_PP.Value);
-                        this.LB_RECORD.Text = Convert.ToString((int) (Module1.page * num3)) + '/' + Convert.ToString(Module1.records_received);
+                        this.LB_RECORD.Text = Convert.ToString(Module1.page * Convert.ToInt16(this.TB_VAL_PP.Value)) + '/' + Convert.ToString(Module1.records_received);
                     }
                     else {
                         this.LB_RECORD.Text = Convert.ToString(Module1.records_received) + '/' + Convert.ToString(Module1.records_received);
@@ -103,15 +96,14 @@ namespace MSC {
 
         private void BT_PREV_Click(object sender, EventArgs e) {
             if (Module1.records_received > 0) {
-                Module1.page = (int) (Module1.page - 1);
+                Module1.page = Module1.page - 1;
                 if (Module1.page <= 0) {
                     Module1.page = 1;
                 }
                 else {
                     this.LB_PAGE.Text = Convert.ToString(Module1.page) + '/' + Convert.ToString(Module1.max_page);
                     if (Module1.page < Module1.max_page) {
-                        int num3 = Convert.ToInt16(this.TB_VAL_PP.Value);
-                        this.LB_RECORD.Text = Convert.ToString((int) (Module1.page * num3)) + '/' + Convert.ToString(Module1.records_received);
+                        this.LB_RECORD.Text = Convert.ToString(Module1.page * Convert.ToInt16(this.TB_VAL_PP.Value)) + '/' + Convert.ToString(Module1.records_received);
                     }
                     else {
                         this.LB_RECORD.Text = Convert.ToString(Module1.records_received) + '/' + Convert.ToString(Module1.records_received);
@@ -493,15 +485,12 @@ namespace MSC {
             this.BT_NEXT.Click += new EventHandler(this.BT_NEXT_Click);
             this.TB_VAL_PP.Increment = 50M;
             this.TB_VAL_PP.Location = new Point(0xab, 14);
-            int[] bits = new int[] { 0xbb8, 0, 0, 0 };
-            this.TB_VAL_PP.Maximum = new decimal(bits);
-            int[] objArray2 = new int[] { 10, 0, 0, 0 };
-            this.TB_VAL_PP.Minimum = new decimal(objArray2);
+            this.TB_VAL_PP.Maximum = new decimal(new int[] { 3000, 0, 0, 0 });
+            this.TB_VAL_PP.Minimum = new decimal(new int[] { 10, 0, 0, 0 });
             this.TB_VAL_PP.Name = "TB_VAL_PP";
             this.TB_VAL_PP.Size = new Size(0x2e, 20);
             this.TB_VAL_PP.TabIndex = 0x1a;
-            int[] objArray3 = new int[] { 100, 0, 0, 0 };
-            this.TB_VAL_PP.Value = new decimal(objArray3);
+            this.TB_VAL_PP.Value = new decimal(new int[] { 100, 0, 0, 0 });
             this.TB_VAL_PP.ValueChanged += new EventHandler(this.TB_VAL_PP_ValueChanged);
             this.LB_PAGE.AutoSize = true;
             this.LB_PAGE.Font = new Font("Microsoft Sans Serif", 9.75f);
@@ -527,15 +516,12 @@ namespace MSC {
             this.groupBox1.TabIndex = 30;
             this.groupBox1.TabStop = false;
             this.TB_PAGE.Location = new Point(0xab, 0x2b);
-            int[] objArray4 = new int[] { 1, 0, 0, 0 };
-            this.TB_PAGE.Maximum = new decimal(objArray4);
-            int[] objArray5 = new int[] { 1, 0, 0, 0 };
-            this.TB_PAGE.Minimum = new decimal(objArray5);
+            this.TB_PAGE.Maximum = new decimal(new int[] { 1, 0, 0, 0 });
+            this.TB_PAGE.Minimum = new decimal(new int[] { 1, 0, 0, 0 });
             this.TB_PAGE.Name = "TB_PAGE";
             this.TB_PAGE.Size = new Size(0x2e, 20);
             this.TB_PAGE.TabIndex = 0x22;
-            int[] objArray6 = new int[] { 1, 0, 0, 0 };
-            this.TB_PAGE.Value = new decimal(objArray6);
+            this.TB_PAGE.Value = new decimal(new int[] { 1, 0, 0, 0 });
             this.TB_PAGE.ValueChanged += new EventHandler(this.TB_PAGE_ValueChanged);
             this.label4.AutoSize = true;
             this.label4.Font = new Font("Microsoft Sans Serif", 9.75f);
@@ -607,11 +593,10 @@ namespace MSC {
 
         private void TB_PAGE_ValueChanged(object sender, EventArgs e) {
             if (Module1.records_received > 0) {
-                Module1.page = (int) Convert.ToInt32(this.TB_PAGE.Value);
+                Module1.page = Convert.ToInt32(this.TB_PAGE.Value);
                 this.LB_PAGE.Text = Convert.ToString(Module1.page) + '/' + Convert.ToString(Module1.max_page);
                 if (Module1.page < Module1.max_page) {
-                    int num = Convert.ToInt16(this.TB_VAL_PP.Value);
-                    this.LB_RECORD.Text = Convert.ToString((int) (Module1.page * num)) + '/' + Convert.ToString(Module1.records_received);
+                    this.LB_RECORD.Text = Convert.ToString(Module1.page * Convert.ToInt16(this.TB_VAL_PP.Value)) + '/' + Convert.ToString(Module1.records_received);
                 }
                 else {
                     this.LB_RECORD.Text = Convert.ToString(Module1.records_received) + '/' + Convert.ToString(Module1.records_received);
@@ -623,11 +608,10 @@ namespace MSC {
         private void TB_VAL_PP_ValueChanged(object sender, EventArgs e) {
             if (Module1.records_received > 0) {
                 this.Calc_max_page();
-                Module1.page = (int) ((Module1.page <= Module1.max_page) ? ((short) Module1.page) : ((short) Module1.max_page));
+                Module1.page = (Module1.page <= Module1.max_page) ? Module1.page : Module1.max_page;
                 this.LB_PAGE.Text = Convert.ToString(Module1.page) + '/' + Convert.ToString(Module1.max_page);
                 if (Module1.page < Module1.max_page) {
-                    int num = Convert.ToInt16(this.TB_VAL_PP.Value);
-                    this.LB_RECORD.Text = Convert.ToString((int) (Module1.page * num)) + '/' + Convert.ToString(Module1.records_received);
+                    this.LB_RECORD.Text = Convert.ToString(Module1.page * Convert.ToInt16(this.TB_VAL_PP.Value)) + '/' + Convert.ToString(Module1.records_received);
                 }
                 else {
                     this.LB_RECORD.Text = Convert.ToString(Module1.records_received) + '/' + Convert.ToString(Module1.records_received);
@@ -637,8 +621,6 @@ namespace MSC {
         }
 
         private void cSVDatiVisualizzatiToolStripMenuItem_Click(object sender, EventArgs e) {
-            int num3;
-            int num4;
             this.saveFileExport1.FileName = "Export.csv";
             this.saveFileExport1.DefaultExt = ".csv";
             if ((this.saveFileExport1.ShowDialog() == DialogResult.OK) && (this.saveFileExport1.FileName != "")) {
@@ -646,18 +628,12 @@ namespace MSC {
                 this.Cursor = Cursors.WaitCursor;
                 StreamWriter writer = new StreamWriter(fileName);
                 writer.Write("DATA;TEMP;RH%;PRESS mBar;UVA mW/cm2;UVB mW/cm2;UVI\r\n");
-                num4 = 0;
-                int num = this.GRID.RowCount - 1;
-                for (int i = 0; i <= num; i++) {
-                    num3 = 0;
-                    int num2 = this.GRID.ColumnCount - 1;
-                    for (int j = 0; j <= num2; j++) {
-                        writer.Write(this.GRID.Rows[num4].Cells[num3].Value);
+                for (int i = 0; i < this.GRID.RowCount; i++) {
+                    for (int j = 0; j < this.GRID.ColumnCount; j++) {
+                        writer.Write(this.GRID.Rows[i].Cells[j].Value);
                         writer.Write(";");
-                        num3++;
                     }
                     writer.Write("\r\n");
-                    num4++;
                 }
                 writer.Close();
                 this.Cursor = Cursors.Default;
