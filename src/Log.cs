@@ -145,7 +145,7 @@ namespace MSC {
         protected override void Dispose(bool disposing) {
             if (disposing) {
                 try {
-                    this.hk();
+                    this.DisposeComponents();
                 }
                 finally {
                     base.Dispose(true);
@@ -156,7 +156,7 @@ namespace MSC {
             }
         }
 
-        private void hk() {
+        private void DisposeComponents() {
             if (this.components != null) {
                 this.components.Dispose();
             }
