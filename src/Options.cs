@@ -53,45 +53,45 @@ namespace MSC
 			try
 			{
 				this.InitializeComponent();
-				double num = Module1.temp_staz_cal;
+				double temp_staz = Module1.temp_staz_cal;
 				// The scale is 10000. Adding ±0.5 before the int cast rounds half away from zero:
 				// 1.23456 gives 12346.1, truncated to 12346 and shown as 1.2346; -1.23456 gives
 				// -12346.1, truncated to -12346 and shown as -1.2346.
-				double num2 = Math.Pow(10.0, 4.0);
-				if (num >= 0.0)
+				double scale = Math.Pow(10.0, 4.0);
+				if (temp_staz >= 0.0)
 				{
-					this.TB_STA_TEMP.Text = Convert.ToString((double)((int)(num2 * num + 0.5)) / num2);
+					this.TB_STA_TEMP.Text = Convert.ToString((double)((int)(scale * temp_staz + 0.5)) / scale);
 				}
 				else
 				{
-					this.TB_STA_TEMP.Text = Convert.ToString((double)((int)(num2 * num + -0.5)) / num2);
+					this.TB_STA_TEMP.Text = Convert.ToString((double)((int)(scale * temp_staz - 0.5)) / scale);
 				}
-				double num3 = Module1.rh_staz_cal;
-				if (num3 >= 0.0)
+				double rh_staz = Module1.rh_staz_cal;
+				if (rh_staz >= 0.0)
 				{
-					this.TB_STA_RH.Text = Convert.ToString((double)((int)(num2 * num3 + 0.5)) / num2);
-				}
-				else
-				{
-					this.TB_STA_RH.Text = Convert.ToString((double)((int)(num2 * num3 + -0.5)) / num2);
-				}
-				double num4 = Module1.temp_rem_cal;
-				if (num4 >= 0.0)
-				{
-					this.TB_REM_TEMP.Text = Convert.ToString((double)((int)(num2 * num4 + 0.5)) / num2);
+					this.TB_STA_RH.Text = Convert.ToString((double)((int)(scale * rh_staz + 0.5)) / scale);
 				}
 				else
 				{
-					this.TB_REM_TEMP.Text = Convert.ToString((double)((int)(num2 * num4 + -0.5)) / num2);
+					this.TB_STA_RH.Text = Convert.ToString((double)((int)(scale * rh_staz - 0.5)) / scale);
 				}
-				double num5 = Module1.rh_rem_cal;
-				if (num5 >= 0.0)
+				double temp_rem = Module1.temp_rem_cal;
+				if (temp_rem >= 0.0)
 				{
-					this.TB_REM_RH.Text = Convert.ToString((double)((int)(num2 * num5 + 0.5)) / num2);
+					this.TB_REM_TEMP.Text = Convert.ToString((double)((int)(scale * temp_rem + 0.5)) / scale);
 				}
 				else
 				{
-					this.TB_REM_RH.Text = Convert.ToString((double)((int)(num2 * num5 + -0.5)) / num2);
+					this.TB_REM_TEMP.Text = Convert.ToString((double)((int)(scale * temp_rem - 0.5)) / scale);
+				}
+				double rh_rem = Module1.rh_rem_cal;
+				if (rh_rem >= 0.0)
+				{
+					this.TB_REM_RH.Text = Convert.ToString((double)((int)(scale * rh_rem + 0.5)) / scale);
+				}
+				else
+				{
+					this.TB_REM_RH.Text = Convert.ToString((double)((int)(scale * rh_rem - 0.5)) / scale);
 				}
 				this.TB_ALT.Text = Convert.ToString(Module1.altitude);
 				// Only a value of 1 selects sea-level normalised; any other value selects
