@@ -3,7 +3,6 @@ namespace MSC {
     using System.ComponentModel;
     using System.Drawing;
     using System.IO;
-    using System.Runtime.ExceptionServices;
     using System.Windows.Forms;
     using System.Windows.Forms.DataVisualization.Charting;
 
@@ -141,7 +140,6 @@ namespace MSC {
             this.Close();
         }
 
-        [HandleProcessCorruptedStateExceptions]
         protected override void Dispose(bool disposing) {
             if (disposing) {
                 try {

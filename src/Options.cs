@@ -7,8 +7,6 @@
 using System;
 using System.ComponentModel;
 using System.Drawing;
-using System.Runtime.ExceptionServices;
-using System.Runtime.InteropServices;
 using System.Windows.Forms;
 
 namespace MSC
@@ -268,8 +266,7 @@ namespace MSC
 			base.Close();
 		}
 
-		[HandleProcessCorruptedStateExceptions]
-		protected override void Dispose([MarshalAs(UnmanagedType.U1)] bool disposing)
+		protected override void Dispose(bool disposing)
 		{
 			try
 			{
