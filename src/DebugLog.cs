@@ -147,9 +147,8 @@ namespace MSC
 
         private void timer2_Tick(object sender, EventArgs e)
         {
-            EventArgs e1 = null;
             timer2.Stop();
-            BT_READ_Click("BT_READ", e1);
+            BT_READ_Click("BT_READ", null);
         }
 
         private void DebugLog_Load(object sender, EventArgs e)
@@ -166,10 +165,10 @@ namespace MSC
                 string port2 = "2055";
                 TcpClient tcpclnt;
                 NetworkStream stream2;
-                Int32 port38;
-                port38 = Convert.ToInt32(port2);
+                Int32 port;
+                port = Convert.ToInt32(port2);
                 tcpclnt = new TcpClient();
-                tcpclnt.Connect(ip2, port38);
+                tcpclnt.Connect(ip2, port);
                 stream2 = tcpclnt.GetStream();
                 send_byte[0] = 0x0f; //clear comando 15
                 try
@@ -190,9 +189,9 @@ namespace MSC
                     }
                     BT_READ_Click("BT_READ", e);
                 }
-                catch (System.Exception ex12)
+                catch (System.Exception ex)
                 {
-                    MessageBox.Show("eex " + ex12);
+                    MessageBox.Show("eex " + ex);
                     stream2.Close();
                     tcpclnt.Close();
                     try
@@ -226,11 +225,11 @@ namespace MSC
                 string data_str = "";
                 TcpClient tcpclnt;
                 NetworkStream stream2;
-                Int32 port38;
-                port38 = Convert.ToInt32(port_s);
+                Int32 port;
+                port = Convert.ToInt32(port_s);
                 tcpclnt = new TcpClient();
 
-                tcpclnt.Connect(ip_s, port38);
+                tcpclnt.Connect(ip_s, port);
                 stream2 = tcpclnt.GetStream();
                 Byte[] data_to_tx = new Byte[255];
                 Byte[] data_read = new Byte[1];
@@ -277,9 +276,9 @@ namespace MSC
                     BT_READ_Click("BT_READ", e);
                     return;
                 }
-                catch (System.Exception ex12)
+                catch (System.Exception ex)
                 {
-                    MessageBox.Show("eex " + ex12);
+                    MessageBox.Show("eex " + ex);
                     stream2.Close();
                     tcpclnt.Close();
                     Cursor = Cursors.Default;
@@ -349,8 +348,8 @@ namespace MSC
                         }
                         else
                         {
-                            char day = Convert.ToChar(d[0]);
-                            data_str += day;
+                            char ch = Convert.ToChar(d[0]);
+                            data_str += ch;
                         }
                     }
                     else if (data_str != "")
